@@ -1,0 +1,29 @@
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(
+        AttributeTargets.Class |
+        AttributeTargets.Property |
+        AttributeTargets.Field |
+        AttributeTargets.Event |
+        AttributeTargets.Parameter |
+        AttributeTargets.ReturnValue |
+        AttributeTargets.GenericParameter,
+        AllowMultiple = false,
+        Inherited = false)]
+    internal sealed partial class NullableAttribute : Attribute
+    {
+        /// <summary>
+        /// A single byte gives one nullability flag for the whole annotated type.
+        /// </summary>
+        public NullableAttribute(Byte a)
+        {
+            NullableFlags = new Byte[] { a };
+        }
+
+        /// <summary>
+        /// An array gives one flag for each part of a nested or generic type.
+        /// </summary>
+        public NullableAttribute(Byte[] a)
+            => NullableFlags = a;
+    }
+}

@@ -1,0 +1,17 @@
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(
+       AttributeTargets.Module,
+       AllowMultiple = false,
+       Inherited = false)]
+    internal sealed partial class RefSafetyRulesAttribute : Attribute
+    {
+        /// <summary>
+        /// Records the version of reference safety rules the module was compiled under.
+        /// </summary>
+        public RefSafetyRulesAttribute(int a)
+        {
+            Version = a;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Moonlit.Utility;
+
+public static class DateTimeUtility
+{
+    public static bool IsBirthday(this DateTime birthDate, DateTime today)
+    {
+        return birthDate.Month == today.Month && birthDate.Day == today.Day;
+    }
+
+    public static long ToTimestamp(this DateTime now)
+    {
+        // Seconds since the Unix epoch, rounded by Convert to the nearest whole second.
+        return Convert.ToInt64((now - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
+    }
+}
