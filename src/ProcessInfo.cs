@@ -5,3 +5,13 @@ namespace Moonlit
     /// </summary>
     public delegate void ProcessChangedEventHandler(ProcessChangedEventArgs e);
 }
+
+namespace Moonlit
+{
+    /// <summary>
+    /// Arguments of a process change notification.
+    /// </summary>
+    public class ProcessChangedEventArgs : EventArgs
+    {
+    }
+}

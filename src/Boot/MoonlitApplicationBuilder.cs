@@ -13,7 +13,6 @@ using Microsoft.Extensions.Options;
 using MediatR;
 using MediatR.NotificationPublishers;
 using Microsoft.Extensions.Logging;
-using Moonlit.Mediator;
 
 namespace Moonlit.Boot;
 

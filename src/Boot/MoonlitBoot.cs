@@ -18,9 +18,7 @@ using Moonlit.Boot;
 using Moonlit.Boot.Config;
 using Moonlit.Boot.Utilities;
 using Moonlit.Configuration;
-using Moonlit.Mediator;
 using Moonlit.Modular;
-using Moonlit.Resources;
 
 namespace Moonlit.Boot;
 

@@ -12,6 +12,8 @@ namespace System.Runtime.CompilerServices
         Inherited = false)]
     internal sealed partial class NullableAttribute : Attribute
     {
+        public readonly Byte[] NullableFlags;
+
         /// <summary>
         /// A single byte gives one nullability flag for the whole annotated type.
         /// </summary>

@@ -10,6 +10,8 @@ namespace System.Runtime.CompilerServices
         Inherited = false)]
     internal sealed partial class NullableContextAttribute : Attribute
     {
+        public readonly Byte Flag;
+
         /// <summary>
         /// Sets the default nullability for members that carry no NullableAttribute.
         /// </summary>

@@ -6,6 +6,8 @@ namespace System.Runtime.CompilerServices
        Inherited = false)]
     internal sealed partial class RefSafetyRulesAttribute : Attribute
     {
+        public readonly int Version;
+
         /// <summary>
         /// Records the version of reference safety rules the module was compiled under.
         /// </summary>
