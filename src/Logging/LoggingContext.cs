@@ -3,13 +3,12 @@ using System.Text.Json;
 namespace Moonlit.Logging;
 
 /// <summary>
-/// Serializes with LoggingContext as the declared type, so properties added by derived classes are
-/// left out.
+/// Serializes with the runtime type, so properties added by derived classes are included.
 /// </summary>
 public class LoggingContext
 {
     public override string ToString()
     {
-        return JsonSerializer.Serialize(this);
+        return JsonSerializer.Serialize(this, GetType());
     }
 }

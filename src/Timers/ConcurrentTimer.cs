@@ -31,6 +31,7 @@ public class ConcurrentTimer
 
     public void Start()
     {
+        _isStoped = false;
         _timer.Enabled = true;
     }
 

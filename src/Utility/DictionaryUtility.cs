@@ -54,9 +54,8 @@ public static class DictionaryUtility
                             continue;
                         }
 
-                        // A nested dictionary replaces the earlier value with a fresh copy of the
-                        // source; the earlier value is not merged into it.
-                        propertyDictionary[key] = Extend(source as IDictionary<string, object>);
+                        // A nested dictionary is merged into the earlier one, later keys winning.
+                        propertyDictionary[key] = Extend(value as IDictionary<string, object>, source as IDictionary<string, object>);
                         continue;
                     }
 

@@ -7,8 +7,8 @@ public static class EnumUtility
 {
     public static T Combine<T>(IEnumerable<int>? values, T defaultValue = default(T))
     {
-        // Values are summed, not OR-ed, so a repeated flag counts twice: 2 and 2 give 4.
-        return values is null ? defaultValue : (T)(object)values.Sum(x => x);
+        // Values are OR-ed, so a repeated flag counts once: 2 and 2 give 2.
+        return values is null ? defaultValue : (T)(object)values.Aggregate(0, (x, y) => x | y);
     }
 
     /// <summary>
@@ -17,13 +17,13 @@ public static class EnumUtility
     public static T[] Deconstruction<T>(T value)
     {
         List<T> list = new List<T>();
-        // Every defined member that shares a bit is returned. A zero member therefore never
-        // appears, and a composite member shows up next to its parts.
+        // Every non-zero defined member whose bits are all set in the value is returned.
         long longValue = Convert.ToInt64(value);
 
         foreach (T item in Enum.GetValues(typeof(T)))
         {
-            if ((Convert.ToInt64(item) & longValue) != 0)
+            var itemValue = Convert.ToInt64(item);
+            if (itemValue != 0 && (itemValue & longValue) == itemValue)
             {
                 list.Add(item);
             }

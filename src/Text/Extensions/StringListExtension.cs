@@ -22,11 +22,12 @@ namespace Moonlit.Text.Extensions
         /// </summary>
         public static List<string> Trim(IEnumerable<string> target)
         {
-            // Copies every item unchanged, empty ones included.
+            // Copies the items that are not blank, by the same test as the List overload.
             var result = new List<string>();
 
             foreach (var item in target)
-                result.Add(item);
+                if (item.Trim().Length != 0)
+                    result.Add(item);
 
             return result;
         }
