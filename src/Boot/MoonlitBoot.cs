@@ -94,7 +94,7 @@ public class MoonlitBoot
         }
     }
 
-    private static void ConfigureBuilder(WebApplicationBuilder builder, IList<Assembly> assemblies)
+    internal static void ConfigureBuilder(WebApplicationBuilder builder, IList<Assembly> assemblies)
     {
         // Later sources override earlier keys, so each file added later takes precedence.
         builder.Host.ConfigureAppConfiguration((ctx, b) =>
