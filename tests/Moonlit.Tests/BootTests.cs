@@ -117,7 +117,7 @@ public class BootTests
         {
             using var client = new HttpClient();
             var response = await client.GetAsync($"http://localhost:{port}/ping");
-            Assert.Equal($"pong {port} testhost", await response.Content.ReadAsStringAsync());
+            Assert.Equal($"pong {port} {System.Reflection.Assembly.GetEntryAssembly().GetName().Name.ToLowerInvariant()}", await response.Content.ReadAsStringAsync());
             Assert.Equal("module", response.Headers.GetValues("X-Test-Boot").Single());
         }
         finally
