@@ -4,10 +4,7 @@ namespace Moonlit
     /// Handler for process change notifications.
     /// </summary>
     public delegate void ProcessChangedEventHandler(ProcessChangedEventArgs e);
-}
 
-namespace Moonlit
-{
     /// <summary>
     /// Arguments of a process change notification.
     /// </summary>
