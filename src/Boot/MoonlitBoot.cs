@@ -77,7 +77,7 @@ public class MoonlitBoot
     private static void ShowTimeZone()
     {
         Console.WriteLine(
-            $"current Timezone is {TimeZoneInfo.Local.DisplayName}, offset is {(TimeZoneInfo.Local.GetUtcOffset(DateTime.Now)).Hours}H");
+            $"current Timezone is {TimeZoneInfo.Local.DisplayName}, offset is {(TimeZoneInfo.Local.GetUtcOffset(DateTime.Now)).TotalHours}H");
     }
 
     /// <summary>

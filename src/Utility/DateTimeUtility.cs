@@ -9,7 +9,9 @@ public static class DateTimeUtility
 
     public static long ToTimestamp(this DateTime now)
     {
-        // Seconds since the Unix epoch, rounded by Convert to the nearest whole second.
-        return Convert.ToInt64((now - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
+        // Seconds since the Unix epoch, rounded by Convert to the nearest whole second. A local
+        // time is converted to UTC first; a UTC or unspecified time is taken as UTC.
+        var utc = now.Kind == DateTimeKind.Local ? now.ToUniversalTime() : now;
+        return Convert.ToInt64((utc - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
     }
 }

@@ -21,7 +21,7 @@ public static class UriBuilderUtility
     public static Uri RemoveQuery(this Uri uri, string name)
     {
         // The first pair whose text starts with the encoded name and '=' is matched, ignoring
-        // case.
+        // case, and only that pair is taken out of the query; the path and other pairs stay.
         var currentQueryString = $"{WebUtility.UrlEncode(name)}=";
         var queryString = new UriBuilder(uri).Query;
         if (queryString.Length > 0) queryString = queryString[1..];
@@ -32,11 +32,7 @@ public static class UriBuilderUtility
             var current = queryArr.FirstOrDefault(x =>
                 x.StartsWithIgnoreCase(currentQueryString));
             if (current != null)
-                return new Uri(uri.ToString()
-                    .Replace(current, "")
-                    .Replace("?&", "?")
-                    .Replace("&&", "&")
-                    .Trim('&'));
+                return new UriBuilder(uri) { Query = string.Join("&", queryArr.Where(x => x != current)) }.Uri;
         }
 
         return uri;

@@ -55,6 +55,21 @@ public class UtilityTests
         Assert.True(birth.IsBirthday(new DateTime(2026, 5, 6, 13, 0, 0)));
         Assert.False(birth.IsBirthday(new DateTime(2026, 6, 5)));
         Assert.Equal(86400 + 1, new DateTime(1970, 1, 2, 0, 0, 1).ToTimestamp());
+
+        // A local time away from UTC gives the same timestamp as the UTC time it stands for.
+        var zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Asia/Kolkata");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            var utc = new DateTime(2026, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            Assert.Equal(utc.ToTimestamp(), utc.ToLocalTime().ToTimestamp());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
     }
 
     [Fact]
@@ -216,6 +231,7 @@ public class UtilityTests
         Assert.Equal("http://h/p?b=2&c=3", uri.RemoveQuery("a").ToString());
         Assert.Equal("http://h/p?a=1&b=2", uri.RemoveQuery("c").ToString());
         Assert.Same(uri, uri.RemoveQuery("d"));
+        Assert.Equal("http://h/b=1?ab=1", new Uri("http://h/b=1?ab=1&b=1").RemoveQuery("b").ToString());
         Assert.Equal("http://h/a/c", new Uri("http://h/a/b?x=1").ReplaceRelativeUrl("c").ToString());
         Assert.Equal("http://h/d", new Uri("http://h/a/b?x=1").ReplaceRelativeUrl("/d").ToString());
     }

@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 namespace Moonlit.Linq.Expressions;
 
@@ -11,7 +11,8 @@ public class DynamicPropertyAccessorCache
     public DynamicPropertyGetAccessor GetAccessor(Type type, string propertyName)
     {
         DynamicPropertyGetAccessor accessor;
-        // A hit returns the stored accessor without taking the lock.
+        // A hit returns the stored accessor without taking the lock; concurrent dictionaries keep
+        // that read safe while another thread adds under the lock.
         if (_getterCache.TryGetValue(type, out var dic) && dic.TryGetValue(propertyName, out accessor))
             return accessor;
 
@@ -19,7 +20,7 @@ public class DynamicPropertyAccessorCache
         {
             // Creates the per-type dictionary the first time a type is seen.
             if (!_getterCache.ContainsKey(type))
-                _getterCache[type] = new Dictionary<string, DynamicPropertyGetAccessor>();
+                _getterCache[type] = new ConcurrentDictionary<string, DynamicPropertyGetAccessor>();
 
             // On a miss, builds a new accessor and stores it, replacing any entry under that name.
             accessor = new DynamicPropertyGetAccessor(type, propertyName);
@@ -37,7 +38,7 @@ public class DynamicPropertyAccessorCache
         lock (_mutex)
         {
             if (!_setterCache.ContainsKey(type))
-                _setterCache[type] = new Dictionary<string, DynamicPropertySetAccessor>();
+                _setterCache[type] = new ConcurrentDictionary<string, DynamicPropertySetAccessor>();
 
             accessor = new DynamicPropertySetAccessor(type, propertyName);
             _setterCache[type][propertyName] = accessor;
@@ -45,6 +46,6 @@ public class DynamicPropertyAccessorCache
         }
     }
     private readonly object _mutex = new object();
-    private readonly Dictionary<Type, Dictionary<string, DynamicPropertyGetAccessor>> _getterCache = new();
-    private readonly Dictionary<Type, Dictionary<string, DynamicPropertySetAccessor>> _setterCache = new();
+    private readonly ConcurrentDictionary<Type, ConcurrentDictionary<string, DynamicPropertyGetAccessor>> _getterCache = new();
+    private readonly ConcurrentDictionary<Type, ConcurrentDictionary<string, DynamicPropertySetAccessor>> _setterCache = new();
 }
