@@ -21,7 +21,8 @@ public static class UriBuilderUtility
     public static Uri RemoveQuery(this Uri uri, string name)
     {
         // The first pair whose text starts with the encoded name and '=' is matched, ignoring
-        // case, and only that pair is taken out of the query; the path and other pairs stay.
+        // case; that pair and any identical copy are taken out of the query, and the path and other
+        // pairs stay.
         var currentQueryString = $"{WebUtility.UrlEncode(name)}=";
         var queryString = new UriBuilder(uri).Query;
         if (queryString.Length > 0) queryString = queryString[1..];
