@@ -10,9 +10,9 @@ public static class ModuleContextExtensions
     /// </summary>
     public static void EachType(this IAssemblyContext context, Action<Type> func)
     {
-        foreach(var ass  in context.Assemblies)
+        foreach(var assembly in context.Assemblies)
         {
-            foreach(var type in ass.GetTypes())
+            foreach(var type in assembly.GetTypes())
             {
                 func(type);
             }

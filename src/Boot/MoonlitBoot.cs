@@ -114,7 +114,7 @@ public class MoonlitBoot
                 }
             }
 
-            var bootInitializeContext = new BootConfigureContext();
+            var bootConfigureContext = new BootConfigureContext();
             // Files are taken from CONFIG_PATH, or the working directory by default; a trailing
             // slash is removed, e.g. "/etc/app/" becomes "/etc/app".
             var configDir = Environment.GetEnvironmentVariable("CONFIG_PATH") ?? "./";
@@ -134,10 +134,10 @@ public class MoonlitBoot
 
             // This snapshot holds only the sources added so far, letting configurers read
             // bootstrap values while adding their own sources.
-            bootInitializeContext.Configuration = b.Build();
-            bootInitializeContext.ConfigurationBuilder = b;
+            bootConfigureContext.Configuration = b.Build();
+            bootConfigureContext.ConfigurationBuilder = b;
 
-            bootInitializeContext.HostBuilderContext = ctx;
+            bootConfigureContext.HostBuilderContext = ctx;
 
             foreach (var assembly in assemblies)
             {
@@ -147,7 +147,7 @@ public class MoonlitBoot
                     {
                         if (typeof(IBootConfigure).IsAssignableFrom(type))
                         {
-                            ((IBootConfigure)Activator.CreateInstance(type)!).Configure(bootInitializeContext);
+                            ((IBootConfigure)Activator.CreateInstance(type)!).Configure(bootConfigureContext);
                         }
                     }
                 }

@@ -21,18 +21,18 @@ public class QuickSort : ISort
     public List<T> Sort<T>(List<T> szArray, int nLower, int nUpper) where T : IComparable<T>
     {
         var innerList = new List<T>(szArray);
-        InnserSort(innerList, nLower, nUpper);
+        InnerSort(innerList, nLower, nUpper);
         return innerList;
     }
 
-    private void InnserSort<T>(List<T> szArray, int nLower, int nUpper) where T : IComparable<T>
+    private void InnerSort<T>(List<T> szArray, int nLower, int nUpper) where T : IComparable<T>
     {
     
         if (nLower < nUpper)
         {
             var nSplit = Partition(szArray, nLower, nUpper);
-            InnserSort(szArray, nLower, nSplit - 1);
-            InnserSort(szArray, nSplit + 1, nUpper);
+            InnerSort(szArray, nLower, nSplit - 1);
+            InnerSort(szArray, nSplit + 1, nUpper);
         }
     }
 
