@@ -7,13 +7,13 @@ public static class ByteArrayHelper
     public static byte ToBcd(this byte value)
     {
         // Tens go in the high nibble and units in the low one, so 42 becomes 0x42.
-        return (byte)(((int)value / 10 << 4) + (int)value % 10);
+        return (byte)((value / 10 << 4) + value % 10);
     }
 
     public static byte FromBcd(this byte value)
     {
         // Reverses ToBcd: 0x42 gives 4*10 + 2 = 42.
-        return (byte)((value >> 4) * 10 + (int)value % 16);
+        return (byte)((value >> 4) * 10 + value % 16);
     }
 
     public static string ToHexString(this byte[] bytes)

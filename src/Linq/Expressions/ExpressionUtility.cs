@@ -15,9 +15,9 @@ public static class ExpressionUtility
     public static Expression<Func<T, bool>> In<T, TValue>(string propertyName, List<TValue> values)
     {
         ParameterExpression parameter = Expression.Parameter(typeof(T), "it");
-        System.Linq.Expressions.Expression left = System.Linq.Expressions.Expression.PropertyOrField(parameter, propertyName);
+        Expression left = Expression.PropertyOrField(parameter, propertyName);
         MethodInfo method = typeof(List<TValue>).GetTypeInfo().GetMethod("Contains")!;
-        return System.Linq.Expressions.Expression.Lambda<Func<T, bool>>(System.Linq.Expressions.Expression.Call(System.Linq.Expressions.Expression.Constant(values), method!, left), new ParameterExpression[1] { parameter });
+        return Expression.Lambda<Func<T, bool>>(Expression.Call(Expression.Constant(values), method, left), parameter);
     }
     /// <summary>
     /// Builds it =&gt; it.propertyName == value. Expression.Equal adds no conversion, so mismatched
@@ -26,10 +26,10 @@ public static class ExpressionUtility
     public static Expression<Func<T, bool>> Equals<T, TValue>(string propertyName, TValue value)
     {
         ParameterExpression parameter = Expression.Parameter(typeof(T), "it");
-        return System.Linq.Expressions.Expression.Lambda<Func<T, bool>>(System.Linq.Expressions.Expression.Equal(System.Linq.Expressions.Expression.PropertyOrField(parameter, propertyName), System.Linq.Expressions.Expression.Constant(value)), new ParameterExpression[1] { parameter });
+        return Expression.Lambda<Func<T, bool>>(Expression.Equal(Expression.PropertyOrField(parameter, propertyName), Expression.Constant(value)), parameter);
     }
 
-    public static MemberInfo GetMemberInfo(System.Linq.Expressions.Expression property)
+    public static MemberInfo GetMemberInfo(Expression property)
     {
         // Unwraps Convert nodes, as in x => (object)x.Id, where boxing wraps the member access.
         if (property is UnaryExpression)
@@ -60,15 +60,15 @@ public static class ExpressionUtility
         {
             return source.Where(predicates[0]);
         }
-        var parameter = System.Linq.Expressions.Expression.Parameter(typeof(T), "x");
+        var parameter = Expression.Parameter(typeof(T), "x");
         // Each predicate is invoked on the shared parameter x. Three give ((p0 || p1) || p2),
         // evaluated left to right with short-circuiting.
-        System.Linq.Expressions.Expression combined = System.Linq.Expressions.Expression.Invoke(predicates[0], parameter);
+        Expression combined = Expression.Invoke(predicates[0], parameter);
         for (int i = 1; i < predicates.Length; i++)
         {
-            combined = System.Linq.Expressions.Expression.OrElse(combined, System.Linq.Expressions.Expression.Invoke(predicates[i], parameter));
+            combined = Expression.OrElse(combined, Expression.Invoke(predicates[i], parameter));
         }
-        var lambda = System.Linq.Expressions.Expression.Lambda<Func<T, bool>>(combined, parameter);
+        var lambda = Expression.Lambda<Func<T, bool>>(combined, parameter);
         return source.Where(lambda);
     }
 }

@@ -17,15 +17,15 @@ namespace System.Runtime.CompilerServices
         /// <summary>
         /// A single byte gives one nullability flag for the whole annotated type.
         /// </summary>
-        public NullableAttribute(Byte a)
+        public NullableAttribute(Byte flag)
         {
-            NullableFlags = new Byte[] { a };
+            NullableFlags = new Byte[] { flag };
         }
 
         /// <summary>
         /// An array gives one flag for each part of a nested or generic type.
         /// </summary>
-        public NullableAttribute(Byte[] a)
-            => NullableFlags = a;
+        public NullableAttribute(Byte[] flags)
+            => NullableFlags = flags;
     }
 }

@@ -15,9 +15,9 @@ namespace System.Runtime.CompilerServices
         /// <summary>
         /// Sets the default nullability for members that carry no NullableAttribute.
         /// </summary>
-        public NullableContextAttribute(Byte a)
+        public NullableContextAttribute(Byte flag)
         {
-            Flag = a;
+            Flag = flag;
         }
     }
 }

@@ -11,9 +11,9 @@ namespace System.Runtime.CompilerServices
         /// <summary>
         /// Records the version of reference safety rules the module was compiled under.
         /// </summary>
-        public RefSafetyRulesAttribute(int a)
+        public RefSafetyRulesAttribute(int version)
         {
-            Version = a;
+            Version = version;
         }
     }
 }
