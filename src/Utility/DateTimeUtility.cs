@@ -12,6 +12,6 @@ public static class DateTimeUtility
         // Seconds since the Unix epoch, rounded by Convert to the nearest whole second. A local
         // time is converted to UTC first; a UTC or unspecified time is taken as UTC.
         var utc = now.Kind == DateTimeKind.Local ? now.ToUniversalTime() : now;
-        return Convert.ToInt64((utc - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
+        return Convert.ToInt64((utc - DateTime.UnixEpoch).TotalSeconds);
     }
 }
